@@ -75,7 +75,8 @@ namespace vResourceViewer.Classes
         #region Serialize
         /// <summary>
         /// Copies fields from another record and refreshes the list item. ListItem must be set, or
-        /// this throws. dependentResources is shared with the source, not copied.
+        /// this throws. dependentResources is copied, because the source may be the pooled reading
+        /// record that reuses its array for the next record.
         /// </summary>
         public void Set(ResourceInfo other)
         {
@@ -93,7 +94,7 @@ namespace vResourceViewer.Classes
         
             iAdditional = other.iAdditional;
             iDependentCount = other.iDependentCount;
-            dependentResources = other.dependentResources;
+            dependentResources = (other.dependentResources == null) ? null : (ResourceInfo[])other.dependentResources.Clone();
 
             ListItem.UpdateInfo(this);
         }

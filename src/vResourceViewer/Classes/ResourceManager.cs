@@ -179,7 +179,7 @@ namespace vResourceViewer.Classes
 			if(iI.Loaded) iCurrentLoadedResourceCount++;
 
 			// update number of dependicies
-			uint iDepend = iI.DependentResourceCount;
+			uint iDepend = (uint)iI.DependentResourceCount;
 		}
 
 		/// <summary>End a statistics update process. Does some optimizing</summary>

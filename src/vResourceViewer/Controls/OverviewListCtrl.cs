@@ -107,10 +107,17 @@ namespace vResourceViewer.Controls
 					if (key == 'm') { 		int comp = d2.iCurrentDependentSysMemUsage.CompareTo(d1.iCurrentDependentSysMemUsage); if (comp!=0) return comp; }
 					if (key == 'D') { 		int comp = d1.iCurrentDependentGPUMemUsage.CompareTo(d2.iCurrentDependentGPUMemUsage); if (comp!=0) return comp; }
 					if (key == 'd') { 		int comp = d2.iCurrentDependentGPUMemUsage.CompareTo(d1.iCurrentDependentGPUMemUsage); if (comp!=0) return comp; }
-					if (key == 'U') { 		int comp = d1.iCurrentSysMemUsage.CompareTo(d2.iCurrentSysMemUsage); if (comp!=0) return comp; }
-					if (key == 'u') { 		int comp = d2.iCurrentSysMemUsage.CompareTo(d1.iCurrentSysMemUsage); if (comp!=0) return comp; }
+					if (key == 'U') { 		int comp = Usage(d1).CompareTo(Usage(d2)); if (comp!=0) return comp; }
+					if (key == 'u') { 		int comp = Usage(d2).CompareTo(Usage(d1)); if (comp!=0) return comp; }
 				}
 				return 0;
+			}
+
+			/// <summary>Usage as the Usage column shows it; a manager without a limit ("-") is the lowest</summary>
+			static float Usage(ResourceManager manager)
+			{
+				if (manager.iMemLimit==0) return -1.0f;
+				return (float)manager.iCurrentDependentSysMemUsage/(float)manager.iMemLimit;
 			}
 
 			/// <summary>

@@ -279,7 +279,9 @@ namespace vResourceViewer.Controls
         item.workloadGraph = this.graphView_workLoad.AddGraph();
         // The count now includes the summary row and the new row. So with the summary plus one
         // thread, the count is 2 and the colour slot is 0.
-        item.ImageIndex = IconBitmapIndex(LoadThreadColor(this.listViewThreads.Items.Count - 2));
+        Color threadColor = LoadThreadColor(this.listViewThreads.Items.Count - 2);
+        item.workloadGraph.LinePen = new Pen(threadColor);
+        item.ImageIndex = IconBitmapIndex(threadColor);
       }
 
       item.bHandled = true;

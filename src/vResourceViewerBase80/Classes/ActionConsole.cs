@@ -15,8 +15,8 @@ namespace vResourceViewerBase80.Classes
         {
         }
 
-        static int iHistoryPos = 0;
-        static StringCollection _actionHistory = new StringCollection();
+        internal static int iHistoryPos = 0;
+        internal static StringCollection _actionHistory = new StringCollection();
 
         static IntPtr _senderHWND = IntPtr.Zero;
 
@@ -31,7 +31,7 @@ namespace vResourceViewerBase80.Classes
         /// ignored. A repeated history entry is not added twice; the history position moves to just
         /// after it instead.
         /// </summary>
-        public static void SendActionString(string action, bool bAddToHistory, bool bWantsFastFeedback)
+        public static void SendActionString(string action, bool bAddToHistory = true, bool bWantsFastFeedback = false)
         {
             if (action == null || action.Length < 1) return;
 

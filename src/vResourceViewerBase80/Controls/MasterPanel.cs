@@ -535,20 +535,20 @@ namespace vResourceViewerBase80.Controls
       {
         // History navigation is clamped: Up stops at the first entry and Down at the last. Both do
         // nothing on an empty history.
-        if (iHistoryPos > 0)
+        if (ActionConsole.iHistoryPos > 0)
         {
-          iHistoryPos--;
-          textBox_Console.Text = _actionHistory[iHistoryPos];     
+          ActionConsole.iHistoryPos--;
+          textBox_Console.Text = ActionConsole._actionHistory[ActionConsole.iHistoryPos];     
         }
         return;
       }
 
       if (e.KeyCode == Keys.Down)
       {
-        if (iHistoryPos < _actionHistory.Count - 1)
+        if (ActionConsole.iHistoryPos < ActionConsole._actionHistory.Count - 1)
         {
-          iHistoryPos++;
-          textBox_Console.Text = _actionHistory[iHistoryPos];
+          ActionConsole.iHistoryPos++;
+          textBox_Console.Text = ActionConsole._actionHistory[ActionConsole.iHistoryPos];
         }
         return;
       }
@@ -728,6 +728,7 @@ namespace vResourceViewerBase80.Controls
     private GraphView graphView_OverviewGPU;
     private ImageList imageList_Tabs;
     private System.Windows.Forms.Timer timerViewUpdate;
+    private System.Windows.Forms.Timer fastTimerUpdate;
     private ToolStripButton toolStripButtonConnectRemoteTarget;
     public TabControl tabControl;
 
@@ -791,6 +792,7 @@ namespace vResourceViewerBase80.Controls
       this.graphView_OverviewGPU = new GraphView();
       this.imageList_Tabs = new ImageList(this.components);
       this.timerViewUpdate = new System.Windows.Forms.Timer(this.components);
+      this.fastTimerUpdate = new System.Windows.Forms.Timer(this.components);
       this.toolStrip1.SuspendLayout();
       this.tabControl.SuspendLayout();
       this.tabPage_Log.SuspendLayout();
@@ -1030,6 +1032,7 @@ namespace vResourceViewerBase80.Controls
       this.tabControl.SelectedIndex = 0;
       this.tabControl.Size = new Size(613, 450);
       this.tabControl.TabIndex = 5;
+      this.tabControl.SelectedIndexChanged += new EventHandler(this.tabControl_SelectedIndexChanged);
       // 
       // tabPage_Log
       // 
@@ -1284,6 +1287,12 @@ namespace vResourceViewerBase80.Controls
       // 
       this.timerViewUpdate.Enabled = true;
       this.timerViewUpdate.Tick += new EventHandler(this.timerViewUpdate_Tick);
+      // 
+      // fastTimerUpdate
+      // 
+      this.fastTimerUpdate.Enabled = true;
+      this.fastTimerUpdate.Interval = 50;
+      this.fastTimerUpdate.Tick += new EventHandler(this.fastTimerUpdate_Tick);
       // 
       // MasterPanel
       // 
