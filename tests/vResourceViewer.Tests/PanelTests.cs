@@ -137,14 +137,16 @@ namespace vResourceViewer.Tests
     {
       using (Viewer viewer = new Viewer())
       {
-        viewer.Snapshot("manager Early 0x0 0");
-        viewer.Tick("fastTimerUpdate");
-        Assert.Null(viewer.Tab("Early"));
-
         MasterPanel.ScheduleImmediateUpdate();
         viewer.Snapshot("manager Early 0x0 0");
+        Assert.Null(viewer.Tab("Early"));
         viewer.Tick("fastTimerUpdate");
         Assert.NotNull(viewer.Tab("Early"));
+
+        // Without a request the fast timer leaves a snapshot to the update timer.
+        viewer.Snapshot("manager Later 0x0 0");
+        viewer.Tick("fastTimerUpdate");
+        Assert.Null(viewer.Tab("Later"));
       }
     }
   }

@@ -42,6 +42,11 @@ namespace vResourceViewer.Tests
         detail.PerformClick();
         ListBox dependencies = (ListBox)tab.Controls.Find("listBox_Dependencies", true).Single();
         Assert.Equal(new[] { "brick.dds" }, dependencies.Items.Cast<string>());
+        viewer.Show("manager Textures 0x0000FF 0",
+          "resource 1 brick.dds 1 1 100 0 100 0 1.0",
+          "resource 2 grass.dds 1 1 200 0 200 0 1.0",
+          "resource 3 wall.dds 1 1 300 0 400 0 1.0 2");
+        Assert.Equal(new[] { "grass.dds" }, dependencies.Items.Cast<string>());
 
         viewer.Item<ToolStripButton>("toolStripButton_RemoveResourceInfo").PerformClick();
         Assert.Empty(dependencies.Items);
