@@ -114,6 +114,10 @@ namespace vResourceViewer.Tests
         Assert.Equal(100u, page.ResourceSysMemoryGraph.GetValue(0, ref Unused));
         Assert.Equal(50u, page.ResourceGPUMemoryGraph.GetValue(0, ref Unused));
         Assert.Equal(Color.FromArgb(255, 0, 0), page.ResourceGPUMemoryGraph.AccumLinePen.Color);
+
+        // Above 2 GB the scale stops at uint.MaxValue; doubling further would wrap to 0 and hang.
+        viewer.Show("manager Textures 0x0000FF 1000", "resource 1 a.dds 1 1 3000000000 0 0 0 1");
+        Assert.Equal(uint.MaxValue, viewer.Control<GraphView>("graphView_OverviewSys").MaxValue);
       }
     }
 

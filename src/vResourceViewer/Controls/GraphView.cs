@@ -61,9 +61,10 @@ namespace vResourceViewer.Controls
 
         /// <summary>
         /// Rescales _maxValue by powers of two. For example, starting at 32 with a peak of 100, it
-        /// doubles to 64 and then 128. Halving stops once _maxValue is 32 or less. The field is
-        /// written directly because this runs inside Paint, and the MaxValue setter would call
-        /// Invalidate again.
+        /// doubles to 64 and then 128. Halving stops once _maxValue is 32 or less, and doubling
+        /// tops out at UInt32.MaxValue, since one more step would wrap to 0. The field is written
+        /// directly because this runs inside Paint, and the MaxValue setter would call Invalidate
+        /// again.
         /// </summary>
         void CheckForRangeUpdate()
         {
@@ -83,7 +84,7 @@ namespace vResourceViewer.Controls
             while (iMax < _maxValue / 2 && _maxValue > 32)
                 _maxValue /= 2;
             while (iMax > _maxValue)
-                _maxValue *= 2;
+                _maxValue = (_maxValue > UInt32.MaxValue / 2) ? UInt32.MaxValue : _maxValue * 2;
         }
         public Int32 GridSubDiv
         {
@@ -220,6 +221,7 @@ namespace vResourceViewer.Controls
                 e.Graphics.DrawLine(gridPen, e.ClipRectangle.Left, iScreen, e.ClipRectangle.Right, iScreen);
                 e.Graphics.DrawString(FormattedValue(iRelVal), gridFont, Brushes.Gray, box.ClientRectangle.X, iScreen);
             }
+            gridPen.Dispose();
 
 
             if (GraphDisplayType == DisplayType.Line)

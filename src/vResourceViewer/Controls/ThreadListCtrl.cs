@@ -91,10 +91,14 @@ namespace vResourceViewer.Controls
 
       for (int i = 0; i < _threadColorImageList.Images.Count; ++i)
       {
-        Bitmap colorBitmap = (Bitmap)_threadColorImageList.Images[i];
-        if (colorBitmap.GetPixel(10, 10) == color)      
+        // The indexer hands out a new copy of the image each time, so the copy is disposed. ToArgb
+        // compares the colour alone: a named Color never equals a pixel's colour.
+        using (Bitmap colorBitmap = (Bitmap)_threadColorImageList.Images[i])
         {
-          return i;
+          if (colorBitmap.GetPixel(10, 10).ToArgb() == color.ToArgb())
+          {
+            return i;
+          }
         }
       }
 
@@ -275,6 +279,7 @@ namespace vResourceViewer.Controls
       {
         item = new ThreadListItem(info);
         this.listViewThreads.Items.Add(item);
+        _bNeedsResort = true;
 
         item.workloadGraph = this.graphView_workLoad.AddGraph();
         // The count now includes the summary row and the new row. So with the summary plus one

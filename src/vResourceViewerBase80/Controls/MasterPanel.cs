@@ -244,12 +244,19 @@ namespace vResourceViewerBase80.Controls
             long endPosition = inputStream.Position + iPayload;
 
             threadListCtrl1.BeginUpdate();
-            while (inputStream.Position < endPosition)
+            // EndUpdate also runs when a truncated record throws, so the list leaves update mode.
+            try
             {
-              threadInfo.ReadFromStream(inputBuffer, true);
-              threadListCtrl1.UpdateThreadInfo(threadInfo);
+              while (inputStream.Position < endPosition)
+              {
+                threadInfo.ReadFromStream(inputBuffer, true);
+                threadListCtrl1.UpdateThreadInfo(threadInfo);
+              }
             }
-            threadListCtrl1.EndUpdate();
+            finally
+            {
+              threadListCtrl1.EndUpdate();
+            }
           }
           else
           {
@@ -278,12 +285,18 @@ namespace vResourceViewerBase80.Controls
             if (bNewCreated)
               AddResourceManager(manager);
             manager.BeginUpdate();
-            while (inputStream.Position < endPosition)
+            try
             {
-              info.ReadFromStream(inputBuffer, true);
-              manager.UpdateResource(info);
+              while (inputStream.Position < endPosition)
+              {
+                info.ReadFromStream(inputBuffer, true);
+                manager.UpdateResource(info);
+              }
             }
-            manager.EndUpdate();
+            finally
+            {
+              manager.EndUpdate();
+            }
           }
         }
 
