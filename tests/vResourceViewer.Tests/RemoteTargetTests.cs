@@ -33,6 +33,7 @@ namespace vResourceViewer.Tests
           Assert.Null(viewer.Tab("Textures"));
           Assert.Null(viewer.Tab("Meshes"));
           Assert.Equal(3, viewer.Panel.tabControl.TabCount);
+          Assert.Empty(Viewer.Get<System.Collections.ArrayList>(viewer.Control<vResourceViewer.Controls.GraphView>("graphView_OverviewSys"), "Graphs"));
         }
       }
       finally

@@ -166,7 +166,12 @@ namespace vResourceViewerBase80.Controls
           pagesToRemove.Add(page);
       }
       foreach (TabPage page in pagesToRemove)
+      {
         tabControl.TabPages.Remove(page);
+        // AddResourceManager put the manager's graphs on the overview; they go with its tab.
+        graphView_OverviewSys.RemoveGraph(((ResourceManager)page.Tag).Control.ResourceSysMemoryGraph);
+        graphView_OverviewGPU.RemoveGraph(((ResourceManager)page.Tag).Control.ResourceGPUMemoryGraph);
+      }
       ResourceManager.Manager.Clear();
     }
 
