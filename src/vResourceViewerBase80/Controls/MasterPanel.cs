@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
 using System.Drawing;
@@ -32,8 +31,6 @@ namespace vResourceViewerBase80.Controls
     byte[] informationString;
     private bool bBusyUpdating;
     private bool _bPaused;
-    static int iHistoryPos = 0;
-    static StringCollection _actionHistory = new StringCollection();
 
     //Globally accumulated timer (if client still sends information)
     static MemoryInfo g_MemoryInfoLastTime = new MemoryInfo();
@@ -48,7 +45,7 @@ namespace vResourceViewerBase80.Controls
       // Turkish rules "warning" would not upper-case to WARNING.
       Thread.CurrentThread.CurrentCulture = new CultureInfo("en-us");
 
-      ResourceInfo.OnSelectedResourceChanged += new EventHandler(Form1_OnSelectedResourceChanged);
+      ResourceInfo.OnSelectedResourceChanged += new EventHandler(ResourceInfo_OnSelectedResourceChanged);
 
       CurrentResource = null;
 
@@ -73,7 +70,7 @@ namespace vResourceViewerBase80.Controls
       {
         case (int)RCMessageID.WM_COPYDATA:
           COPYDATASTRUCT entry = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
-          switch (((IntPtr)entry.iBlockType).ToInt32())
+          switch (entry.iBlockType.ToInt32())
           {
             case (int)RCMessageID.LOG_CONTENT:
               ActionConsole.SenderHWND = m.WParam;
@@ -99,8 +96,7 @@ namespace vResourceViewerBase80.Controls
                   // WM_COPYDATA memory belongs to the sender and is only valid while the message
                   // is handled, so the bytes are copied out. A zero size empties the slot.
                   informationString = new byte[entry.iDataSize];
-                  IntPtr ptr = entry.iDataPtr;
-                  Marshal.Copy(ptr, informationString, 0, entry.iDataSize);
+                  Marshal.Copy(entry.iDataPtr, informationString, 0, entry.iDataSize);
                 }else
                   informationString = null;
 
@@ -308,9 +304,9 @@ namespace vResourceViewerBase80.Controls
         //Delete unused resource information structure
         ResourceInfo.RemoveInfoInstance(info);
 
-      } catch (Exception ex)
+      } catch (Exception)
       {
-        string error = ex.Message;
+        // A malformed snapshot is dropped; the next one replaces it.
       }
 
       informationString = null;
@@ -369,9 +365,8 @@ namespace vResourceViewerBase80.Controls
 
     void ShowLogEntry(COPYDATASTRUCT entry)
     {
-      IntPtr ptr = entry.iDataPtr;
       // Exactly iDataSize bytes become text; the block is not read up to a terminating zero.
-      String txt = Marshal.PtrToStringAnsi(ptr, entry.iDataSize);
+      String txt = Marshal.PtrToStringAnsi(entry.iDataPtr, entry.iDataSize);
 
       Color c = GetTextColor(txt);
       int len = richTextBox_Log.Text.Length;
@@ -634,7 +629,7 @@ namespace vResourceViewerBase80.Controls
       set { ResourceInfo.CurrentResource = value; }
     }
 
-    private void Form1_OnSelectedResourceChanged(object sender, EventArgs e)
+    private void ResourceInfo_OnSelectedResourceChanged(object sender, EventArgs e)
     {
       // With no selection or an unloaded resource, the detail button is disabled and unchecked.
       if (CurrentResource == null || !CurrentResource.Loaded)
