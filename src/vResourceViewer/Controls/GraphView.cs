@@ -154,7 +154,7 @@ namespace vResourceViewer.Controls
         /// </summary>
         Int32 ValueToScreen(Rectangle rect, UInt32 iVal)
         {
-            Decimal ret = (Decimal)iVal;
+            Decimal ret = iVal;
             ret *= rect.Height;
             ret /= _maxValue;
             return rect.Bottom - (Int32)ret;
@@ -216,7 +216,7 @@ namespace vResourceViewer.Controls
             // max 64 and 4 subdivisions, lines fall at 16, 32, 48 and 64.
             for (Int32 i = 1; i <= _iGridSubDiv; i++)
             {
-                UInt32 iRelVal = (UInt32)(i * (Decimal)_maxValue / (Decimal)_iGridSubDiv);
+                UInt32 iRelVal = (UInt32)(i * (Decimal)_maxValue / _iGridSubDiv);
                 Int32 iScreen = ValueToScreen(box.ClientRectangle, iRelVal);
                 e.Graphics.DrawLine(gridPen, e.ClipRectangle.Left, iScreen, e.ClipRectangle.Right, iScreen);
                 e.Graphics.DrawString(FormattedValue(iRelVal), gridFont, Brushes.Gray, box.ClientRectangle.X, iScreen);
@@ -258,8 +258,7 @@ namespace vResourceViewer.Controls
             }
             else // accumulate values
             {
-                // Despite its name, bFirst receives each sample's visibility from GetValue.
-                bool bFirst = true;
+                bool bVisible = true;
                 for (Int32 i = e.ClipRectangle.Left; i < e.ClipRectangle.Right; i++)
                 {
                     UInt32 iStart = 0, iEnd = 0;
@@ -267,10 +266,10 @@ namespace vResourceViewer.Controls
                     {
                         if (a.Visible && ((a.ViewMask & _viewMask) != 0))
                         {
-                            UInt32 iHist = a.GetValue(box.ClientRectangle.Right - i, ref bFirst);
+                            UInt32 iHist = a.GetValue(box.ClientRectangle.Right - i, ref bVisible);
                             // Stacks in Graphs list order. With values 10 then 20, the segments
                             // span 0–10 and 10–30 in the same column.
-                            if (bFirst && (iHist != 0)) // invisible and zero values are not stacked
+                            if (bVisible && (iHist != 0)) // invisible and zero values are not stacked
                             {
                                 iEnd = iStart + iHist;
                                 e.Graphics.DrawLine(a.AccumLinePen, i, ValueToScreen(box.ClientRectangle, iStart), i, ValueToScreen(box.ClientRectangle, iEnd));
