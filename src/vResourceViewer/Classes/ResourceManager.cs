@@ -153,22 +153,22 @@ namespace vResourceViewer.Classes
 			iCurrentGPUMemUsage += info.iGPUMemSize;
 
 			/// does a resource with this id already exist?
-			ResourceInfo iI = this.GetResourceByID(info.resourceID);
+			ResourceInfo managedInfo = this.GetResourceByID(info.resourceID);
 
 			// If this is a new resource create a new one
-			if(iI==null)
+			if(managedInfo==null)
 			{
 				// A new entry gets its parent and list item before it joins ResourceList.
-				iI = ResourceInfo.CreateInfoInstance();
-				iI.ParentManager = this;
-				iI.ListItem = Control.CreateListItem(iI);
-				this.ResourceList.Add(iI);
+				managedInfo = ResourceInfo.CreateInfoInstance();
+				managedInfo.ParentManager = this;
+				managedInfo.ListItem = Control.CreateListItem(managedInfo);
+				this.ResourceList.Add(managedInfo);
 				Dirty = true;		// requires a resort
 			}
 			// The flag is set after Set, so EndUpdate keeps this entry and later lookups in this
 			// cycle skip it.
-			iI.Set(info);
-			iI.bHandled = true;
+			managedInfo.Set(info);
+			managedInfo.bHandled = true;
 			
 			// new one must be sorted
 			Control.NeedsResort = true;
@@ -176,10 +176,7 @@ namespace vResourceViewer.Classes
 			// update manager counter
 			iCurrentResourceCount++;
 			// Loaded is read after Set, so it reflects this report.
-			if(iI.Loaded) iCurrentLoadedResourceCount++;
-
-			// update number of dependicies
-			uint iDepend = (uint)iI.DependentResourceCount;
+			if(managedInfo.Loaded) iCurrentLoadedResourceCount++;
 		}
 
 		/// <summary>End a statistics update process. Does some optimizing</summary>
@@ -259,6 +256,6 @@ namespace vResourceViewer.Classes
 		/// gives "25.0 %" depending on culture. A zero limit shows "-" rather than dividing by
 		/// zero.
 		/// </summary>
-		public string UsageString { get { if (this.iMemLimit==0) return "-"; uint systemMem = this.iCurrentDependentSysMemUsage; return ((float)systemMem/(float)this.iMemLimit).ToString("P1"); } }
+		public string UsageString { get { if (this.iMemLimit==0) return "-"; return ((float)this.iCurrentDependentSysMemUsage/this.iMemLimit).ToString("P1"); } }
 	}
 }
