@@ -119,8 +119,7 @@ namespace vResourceViewer.Controls
         }
       }
 
-      int iIndex = _threadColorImageList.Images.Add(colorIcon, Color.Transparent);
-      return iIndex;
+      return _threadColorImageList.Images.Add(colorIcon, Color.Transparent);
     }
 
     private void ToolStripMenuItem_PreviewColor_Click(object sender, EventArgs e)

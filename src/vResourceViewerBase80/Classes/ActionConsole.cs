@@ -59,11 +59,9 @@ namespace vResourceViewerBase80.Classes
             IntPtr hCsMem = Marshal.AllocHGlobal(128);
             Marshal.StructureToPtr(csData, hCsMem, false);
 
-            IntPtr hWnd = IntPtr.Zero;
-
             // Both buffers can be freed right after this, because SendMessage returns only after
             // the receiver has handled the data.
-            NativeWIN32.SendMessage(_senderHWND, WM_COPYDATA, hWnd, hCsMem);
+            NativeWIN32.SendMessage(_senderHWND, WM_COPYDATA, IntPtr.Zero, hCsMem);
 
             Marshal.FreeHGlobal(hCsMem);
             Marshal.FreeHGlobal(hMem);
