@@ -9,7 +9,7 @@ using Xunit;
 
 namespace vResourceViewer.Tests
 {
-  /// <summary>MasterPanel's log, console and toolbar jobs.</summary>
+  /// <summary>MasterPanel's log, console and toolbar.</summary>
   public class PanelTests
   {
     [Fact]
